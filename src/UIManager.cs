@@ -23,6 +23,12 @@ public class UIManager : MonoBehaviour {
 		if(GameObject.Find("dlg_store") != null) {
 			dialog_store = GameObject.Find("dlg_store").GetComponent<Animator>();
 		}
+		if(GameObject.Find("dlg_help") != null) {
+			dialog_help = GameObject.Find("dlg_help").GetComponent<Animator>();
+		}
+		if(GameObject.Find("dlg_paused") != null) {
+			dialog_paused = GameObject.Find("dlg_paused").GetComponent<Animator>();
+		}
 
 		if(GameObject.Find("TankPlayer") != null) {
 			spooControls = GameObject.Find("TankPlayer").GetComponent<SpooControls>();

@@ -29,4 +29,25 @@ public class MenuTests
     Scenes.Frames(2);
     Assert.Equal(1, AdvertisingObjects());
   }
+
+  [Fact]
+  public void HelpAndPausedDialogsOpenAndClose()
+  {
+    Scenes.Start("Menu");
+    UIManager ui = GameObject.Find("UIManager").GetComponent<UIManager>();
+    Animator help = GameObject.Find("dlg_help").GetComponent<Animator>();
+    Animator paused = GameObject.Find("dlg_paused").GetComponent<Animator>();
+    help.SetInteger("status", 1);
+    paused.enabled = false;
+
+    ui.CloseHelp();
+    Assert.Equal(0, help.GetInteger("status"));
+    ui.OpenPaused();
+    Assert.True(paused.enabled);
+    Assert.Equal(1, paused.GetInteger("status"));
+    Assert.True(Scenes.Banner().IsShown);
+    ui.ClosePaused();
+    Assert.Equal(0, paused.GetInteger("status"));
+    Assert.False(Scenes.Banner().IsShown);
+  }
 }

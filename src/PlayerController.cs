@@ -137,7 +137,7 @@ public class PlayerController : MonoBehaviour
             }
             // Shoot and the 2x toggle react only on Began, so a held finger does not retrigger
             // them every frame.
-            if (touch.phase == TouchPhase.Began && guiShoot.HitTest(touch.position, Camera.main))
+            if (touch.phase == TouchPhase.Began && guiShoot.HitTest(touch.position, Camera.main) && spooControls.bullets > 0)
             {
               fire = true;
 
@@ -159,9 +159,9 @@ public class PlayerController : MonoBehaviour
               }
             }
           }
-          // Lifting any one finger clears all three direction flags, even if another finger still
-          // holds a button.
-          if (touch.phase == TouchPhase.Ended)
+          // Lifting any one finger, or the system cancelling it, clears all three direction flags,
+          // even if another finger still holds a button.
+          if (touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled)
           {
             _up = _left = _right = false;
           }

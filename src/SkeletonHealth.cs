@@ -38,6 +38,6 @@ public class SkeletonHealth : MonoBehaviour {
   public void UpdateHealthBar(){
     // At health 40 the bar is 0.4 of full width and 60% of the way to red.
     healthBar.material.color = Color.Lerp(Color.green, Color.red, 1 - health * 0.01f);
-    healthBar.transform.localScale = new Vector3(healthScale.x * health * 0.01f, 1, 1);
+    healthBar.transform.localScale = new Vector3(healthScale.x * Mathf.Max(health, 0f) * 0.01f, 1, 1);
   }
 }

@@ -153,8 +153,10 @@ public class SpooControls : MonoBehaviour
 			// dialog animates in.
 			rigidbody2D.isKinematic = false;
 			rigidbody2D.gravityScale = 1;
-			dlg_game_over.enabled = true;
-			dlg_game_over.SetInteger("status", 1);
+			if(dlg_game_over != null) {
+				dlg_game_over.enabled = true;
+				dlg_game_over.SetInteger("status", 1);
+			}
 		}
 	}
 	

@@ -128,6 +128,11 @@ public class PlayerTests
     Assert.Equal(-1f, bullet.transform.position.x - spoo.transform.position.x, 3);
     Assert.True(bullet.rigidbody2D.velocity.x < 0f);
     Assert.Equal(5, controls.bullets);
+
+    // With no bullets left a tap starts nothing and spoo goes back to idle.
+    controls.bullets = 0;
+    Tap(player.guiShoot);
+    Assert.True(Played("poo_idle"));
   }
 
   // Each pickup counts only spoo's touch, raises its count and is removed by its animation event.
@@ -173,6 +178,18 @@ public class PlayerTests
     Assert.True(spoo.transform.position.y < 0f);
     Assert.True(dialog.enabled);
     Assert.Equal(1, dialog.GetInteger("status"));
+  }
+
+  [Fact]
+  public void DeathInALevelWithoutAGameOverDialogStillLetsSpooFall()
+  {
+    Scenes.Start("Level1");
+    GameObject.Find("dlg_game_over").SetActive(false);
+    EngineHost.RunFrame();
+    spoo = GameObject.Find("spoo");
+    spoo.SendMessage("OnTriggerEnter2D", Thing("spikes").collider2D);
+    Scenes.Frames(10);
+    Assert.True(spoo.transform.position.y < 0f);
   }
 
   [Fact]

@@ -59,5 +59,6 @@ namespace UnityEngine
   {
     public static float Sqrt(float f) { return (float)Math.Sqrt(f); }
     public static float Lerp(float a, float b, float t) { return a + (b - a) * Math.Clamp(t, 0f, 1f); }
+    public static float Max(float a, float b) { return Math.Max(a, b); }
   }
 }

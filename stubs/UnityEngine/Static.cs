@@ -5,7 +5,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-  public enum TouchPhase { Began, Moved, Stationary, Ended }
+  public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 
   public enum KeyCode { Home }
 

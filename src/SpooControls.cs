@@ -111,19 +111,19 @@ public class SpooControls : MonoBehaviour
 		txtStar.text = stars.ToString();
 		AudioSource.PlayClipAtPoint(starCollectSound, transform.position);
 	}
-	public void HitJump2x(Collider2D coinCollider)
+	public void HitJump2x(Collider2D jump2xCollider)
 	{
 		jump2Xs = jump2Xs + 1;
 		
 		jump2XText.text = "" + jump2Xs;
 		AudioSource.PlayClipAtPoint(starCollectSound, transform.position);
 	}
-	public void HitShoeSpeed(Collider2D coinCollider)
+	public void HitShoeSpeed(Collider2D shoeSpeedCollider)
 	{
 		shoeSpeeds = shoeSpeeds + 1;
 		// Disabling the pickup's collider stops further contacts with it from raising the count
 		// again.
-		coinCollider.enabled = false;
+		shoeSpeedCollider.enabled = false;
 		
 		
 		
@@ -138,7 +138,7 @@ public class SpooControls : MonoBehaviour
 		AudioSource.PlayClipAtPoint(starCollectSound, transform.position);
 	}
 	
-	public void HitSkeleton(Collider2D coinCollider)
+	public void HitSkeleton(Collider2D skeletonCollider)
 	{
 		dead = true;
 		AudioSource.PlayClipAtPoint(skeletonSound, transform.position);
@@ -206,16 +206,16 @@ public class SpooControls : MonoBehaviour
 	{
 		win = true;
 		
-		string numberString = "Level";
+		string levelPrefix = "Level";
 		// The first run of digits in the scene name picks the next level, so "Level3" gives
 		// "Level4". A scene name with no digits throws here.
-		string d = Regex.Matches(Application.loadedLevelName, @"\d+")[0].Value;
-		var next_level = int.Parse(d) + 1;
+		string digits = Regex.Matches(Application.loadedLevelName, @"\d+")[0].Value;
+		var next_level = int.Parse(digits) + 1;
 
-		PlayerPrefs.SetString("next_level", numberString+next_level);
+		PlayerPrefs.SetString("next_level", levelPrefix+next_level);
 		// Unlocks are appended rather than merged, so replaying a level adds its next level again,
 		// e.g. ",Level4,Level4".
-		PlayerPrefs.SetString("level_unlock", PlayerPrefs.GetString("level_unlock")+","+numberString+next_level);
+		PlayerPrefs.SetString("level_unlock", PlayerPrefs.GetString("level_unlock")+","+levelPrefix+next_level);
 		
 		PlayerPrefs.SetString("stars", stars+"");
 		PlayerPrefs.SetString("golds", golds+"");

@@ -5,7 +5,7 @@ public class LevelClearScript : MonoBehaviour {
 
 	private Animator animator;
 
-	private GUIText startText, goldText;
+	private GUIText starText, goldText;
 
 	void Start(){
 		// AdvertisingObject is created by MenuScript; without it, the banner calls fail.
@@ -16,10 +16,10 @@ public class LevelClearScript : MonoBehaviour {
 		animator = GetComponent<Animator>();
 
 		// Both tagged objects must exist in this scene for the text to be set.
-		startText=GameObject.FindGameObjectWithTag("startText").GetComponent<GUIText>();
+		starText=GameObject.FindGameObjectWithTag("startText").GetComponent<GUIText>();
 		goldText=GameObject.FindGameObjectWithTag("goldText").GetComponent<GUIText>();
 		if(PlayerPrefs.GetString("stars")!=null){
-			startText.text=PlayerPrefs.GetString("stars");
+			starText.text=PlayerPrefs.GetString("stars");
 			goldText.text=PlayerPrefs.GetString("golds");
 		}
 	}

@@ -14,14 +14,14 @@ public class Urchin : MonoBehaviour {
 	private GameObject target;
 	public GameObject fireObject;
 	public GameObject firePosition;
-	float fireTime2;
+	float fireTimer;
 	
 	void Start () 
 	{
 		_animator = GetComponent<Animator>();
 		// First shot comes fireTime1 seconds after start (4 by default), once the player is within
 		// 10 units.
-		fireTime2 = fireTime1;
+		fireTimer = fireTime1;
 		target = GameObject.Find("spoo");
 	}
 	
@@ -33,13 +33,13 @@ public class Urchin : MonoBehaviour {
 		}
 		
 		float dist = Vector3.Distance(transform.position, target.transform.position);
-		fireTime2 -= Time.deltaTime;
+		fireTimer -= Time.deltaTime;
 		// An expired timer waits, firing as soon as the player comes within 10 units.
-		if(fireTime2 <= 0 && dist<10)
+		if(fireTimer <= 0 && dist<10)
 		{
 			fire = true;
 			Fire();
-			fireTime2 = fireTime1;
+			fireTimer = fireTime1;
 		}
 		
 		if(follow)
